@@ -225,6 +225,10 @@ namespace TangentImport
             // 绘制其他
             foreach (REVIT_Entity entity in m_entitys)
             {
+                if (entity.m_level == null)
+                {
+                    entity.m_level = m_level;
+                }
                 entity.Draw();
             }
         }
