@@ -64,8 +64,8 @@ namespace TangentImport
             Autodesk.Revit.ApplicationServices.Application application = sender as Autodesk.Revit.ApplicationServices.Application;
             UIApplication app = new UIApplication(application);
 
-            Autodesk.Revit.DB.Document rvtDoc = app.ActiveUIDocument.Document;
-            Autodesk.Revit.Creation.Document creDoc = app.ActiveUIDocument.Document.Create;
+            Autodesk.Revit.DB.Document rvtDoc = e.Document;
+            Autodesk.Revit.Creation.Document creDoc = e.Document.Create;
 
             FilteredElementCollector collector = new FilteredElementCollector(rvtDoc);
             collector.OfClass(typeof(Level));
@@ -85,7 +85,9 @@ namespace TangentImport
             }
 
             //判断一个Level是否为模版文件
-            if(bTemplate == true)
+            // The import reads and writes the active document, so it runs only when the opened
+            // document is the active one.
+            if(bTemplate == true && app.ActiveUIDocument != null && app.ActiveUIDocument.Document.Equals(rvtDoc))
             {
 
 
@@ -99,6 +101,7 @@ namespace TangentImport
             // The export path comes from the drafting tool's install folder in the registry; a
             // missing key or value throws before any change is made.
             sFileName = aa.GetValue("Location").ToString() + "\\sys\\revit.xml";
+            aa.Close();
             TaskDialog.Show("haha", sFileName);
 
 

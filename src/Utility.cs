@@ -348,13 +348,13 @@ namespace TangentImport
                             SetPara(familySymbol, "高度", Unit.CovertToAPI(dH, app.ActiveUIDocument.Document));;
                             break;
                         case TgOpenType.eDoor:
+                        case TgOpenType.eDoorDouble:
                         case TgOpenType.eWindow:
                             SetPara(familySymbol, "宽度", Unit.CovertToAPI(dL, app.ActiveUIDocument.Document)); 
                             SetPara(familySymbol, "高度", Unit.CovertToAPI(dH, app.ActiveUIDocument.Document));
                             break;
-                        // The window-door type only receives a height; its width stays as the
-                        // template's.
                         case TgOpenType.eWindoor:
+                            SetPara(familySymbol, "宽度", Unit.CovertToAPI(dL, app.ActiveUIDocument.Document));
                             SetPara(familySymbol, "L_门高", Unit.CovertToAPI(dH, app.ActiveUIDocument.Document));
                             break;
                     }
@@ -380,8 +380,7 @@ namespace TangentImport
             if (symbolQuery.Count<Element>() < 1)
                 return null;
 
-            // Single throws when more than one element type carries this name.
-            Element symboleElement = symbolQuery.Single<Element>();
+            Element symboleElement = symbolQuery.First<Element>();
             return symboleElement as FamilySymbol;
         }
 
@@ -423,8 +422,8 @@ namespace TangentImport
             }
             int iId = element.Id.IntegerValue;
  
-            // This throws for elements without a family parameter, such as many system elements.
-            int iFamilyId= element.get_Parameter(BuiltInParameter.ELEM_FAMILY_PARAM).AsElementId().IntegerValue;
+            Parameter familyParam = element.get_Parameter(BuiltInParameter.ELEM_FAMILY_PARAM);
+            int iFamilyId= null == familyParam ? -1 : familyParam.AsElementId().IntegerValue;
             String sFamilyName = null;
 
             String elementName=null;
@@ -490,9 +489,9 @@ namespace TangentImport
         }
         public static Line GetOffsetLine(Line inLine,double distance)
         {
-            // Distances under 0.001, including every negative distance, return the input line
-            // unchanged, so the offset goes only to the left.
-            if(distance<0.001)
+            // Distances under 0.001 either way return the input line unchanged; a negative
+            // distance goes to the right.
+            if(Math.Abs(distance)<0.001)
             {
                 return inLine;
             }

@@ -30,14 +30,20 @@ namespace TangentImport.Tests
             Sample.AssertImported(doc);
         }
 
-        [Fact]
-        public void AProjectWithoutTheTemplateLevelIsLeftUntouched()
+        /// <summary>
+        /// A project without the template level, and a Tg template project opened in the background with
+        /// no active document.
+        /// </summary>
+        [Theory]
+        [InlineData("Level 1", true)]
+        [InlineData("Tg-Template", false)]
+        public void OtherProjectsAreLeftUntouched(string levelName, bool activate)
         {
             StringWriter output = new StringWriter();
-            Document doc = Open("Level 1", false, output);
+            Document doc = Open(levelName, false, output, activate);
 
-            Assert.Equal(Sample.Print(TgTemplate.Create("Level 1")), Sample.Print(doc));
-            Assert.DoesNotContain("TaskDialog", output.ToString());
+            Assert.Equal(Sample.Print(TgTemplate.Create(levelName)), Sample.Print(doc));
+            Assert.Equal("TangentImport.TgApp.OnStartup: Succeeded" + Environment.NewLine, output.ToString());
         }
 
         [Fact]
@@ -52,10 +58,10 @@ namespace TangentImport.Tests
         }
 
         /// <summary>
-        /// Starts the add-in, shuts it down first where asked, and opens the project, with what the host
+        /// Starts the add-in, shuts it down first where asked, and opens the project, active or not, with what the host
         /// and the TaskDialog print going to output.
         /// </summary>
-        private static Document Open(string levelName, bool shutDownFirst, StringWriter output)
+        private static Document Open(string levelName, bool shutDownFirst, StringWriter output, bool activate = true)
         {
             TextWriter console = Console.Out;
             Console.SetOut(output);
@@ -66,7 +72,7 @@ namespace TangentImport.Tests
                 {
                     host.Shutdown();
                 }
-                return host.Open(levelName);
+                return host.Open(levelName, activate);
             }
             finally
             {

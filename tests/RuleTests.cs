@@ -42,12 +42,13 @@ namespace TangentImport.Tests
         }
 
         [Fact]
-        public void WallBaselinesShiftOnlyToTheLeft()
+        public void WallBaselinesShiftToTheWiderSide()
         {
             Line line = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0));
 
             Assert.Equal("line (0.000, 2.000, 0.000)-(10.000, 2.000, 0.000)", Utility.GetOffsetLine(line, 2).ToString());
-            Assert.Same(line, Utility.GetOffsetLine(line, -2));
+            Assert.Equal("line (0.000, -2.000, 0.000)-(10.000, -2.000, 0.000)", Utility.GetOffsetLine(line, -2).ToString());
+            Assert.Same(line, Utility.GetOffsetLine(line, -0.0005));
         }
 
         [Fact]
@@ -74,9 +75,9 @@ namespace TangentImport.Tests
         [Theory]
         [InlineData(TgOpenType.eWindow, "TgWin-1200x1500mm 宽度=3.937 高度=4.921")]
         [InlineData(TgOpenType.eDoor, "TgDoor-1200x1500mm 宽度=3.937 高度=4.921")]
-        [InlineData(TgOpenType.eDoorDouble, "TgDoor2-1200x1500mm")]
+        [InlineData(TgOpenType.eDoorDouble, "TgDoor2-1200x1500mm 宽度=3.937 高度=4.921")]
         [InlineData(TgOpenType.eOutWindow, "TgWinOut-1200x1500mm 粗略宽度=3.937 高度=4.921")]
-        [InlineData(TgOpenType.eWindoor, "TgWinD-1200x1500mm L_门高=4.921")]
+        [InlineData(TgOpenType.eWindoor, "TgWinD-1200x1500mm 宽度=3.937 L_门高=4.921")]
         public void OpeningTypesAreDuplicatedFromTheirTemplates(TgOpenType kind, string expected)
         {
             UIApplication app = Sample.Ui(m_doc);

@@ -1,6 +1,7 @@
 // Stand-in for Revit's API (Autodesk.Revit.ApplicationServices and the document events): Revit does not
-// run on this machine. The host stand-in makes a document active and raises DocumentOpened through
-// RaiseDocumentOpened, with the Application as sender, as Revit does.
+// run on this machine. The host stand-in makes a document active (or not, as when a program opens it
+// through the API) and raises DocumentOpened through RaiseDocumentOpened, with the Application as sender,
+// as Revit does.
 namespace Autodesk.Revit.ApplicationServices
 {
     using System;
@@ -37,11 +38,14 @@ namespace Autodesk.Revit.ApplicationServices
         public event EventHandler<DocumentSavedAsEventArgs> DocumentSavedAs;
 
         /// <summary>
-        /// Makes the document active and tells the add-ins that it was opened.
+        /// Makes the document active where asked and tells the add-ins that it was opened.
         /// </summary>
-        public void RaiseDocumentOpened(Document document)
+        public void RaiseDocumentOpened(Document document, bool activate = true)
         {
-            m_application.ActiveDocument = document;
+            if (activate)
+            {
+                m_application.ActiveDocument = document;
+            }
             EventHandler<DocumentOpenedEventArgs> handler = DocumentOpened;
             if (handler != null)
             {

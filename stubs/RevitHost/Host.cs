@@ -48,12 +48,12 @@ namespace RevitHost
 
         /// <summary>
         /// Opens a project built from the Tg template, its level named levelName, makes it the active
-        /// document and raises DocumentOpened.
+        /// document unless a program opens it in the background, and raises DocumentOpened.
         /// </summary>
-        public Document Open(string levelName)
+        public Document Open(string levelName, bool activate = true)
         {
             Document document = TgTemplate.Create(levelName);
-            Guard("DocumentOpened", () => m_uiControlled.ControlledApplication.RaiseDocumentOpened(document));
+            Guard("DocumentOpened", () => m_uiControlled.ControlledApplication.RaiseDocumentOpened(document, activate));
             return document;
         }
 

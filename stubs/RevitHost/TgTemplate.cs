@@ -21,9 +21,9 @@ namespace RevitHost
             new WallType(doc, "TgWall-200mm", new CompoundStructure(new double[] { 200 / MmPerFoot }, 0));
             AddSymbol(doc, "TgWin-1500x1800mm", default(BuiltInCategory), "宽度=1500", "高度=1800");
             AddSymbol(doc, "TgDoor-900x2100mm", default(BuiltInCategory), "宽度=900", "高度=2100");
-            AddSymbol(doc, "TgDoor2-1200x2100mm", default(BuiltInCategory));
+            AddSymbol(doc, "TgDoor2-1200x2100mm", default(BuiltInCategory), "宽度=1200", "高度=2100");
             AddSymbol(doc, "TgWinOut-2400x1800mm", default(BuiltInCategory), "粗略宽度=2400", "高度=1800");
-            AddSymbol(doc, "TgWinD-2100x2200", default(BuiltInCategory), "L_门高=2200");
+            AddSymbol(doc, "TgWinD-2100x2200", default(BuiltInCategory), "宽度=2100", "L_门高=2200");
             AddSymbol(doc, "TgCol-500x500mm", BuiltInCategory.OST_Columns, "深度=500", "宽度=500");
             AddSymbol(doc, "TgCol-610mm 直径", BuiltInCategory.OST_Columns, "直径=610");
             return doc;
