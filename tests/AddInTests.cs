@@ -58,8 +58,8 @@ namespace TangentImport.Tests
         }
 
         /// <summary>
-        /// Starts the add-in, shuts it down first where asked, and opens the project, active or not, with what the host
-        /// and the TaskDialog print going to output.
+        /// Starts the add-in, shuts it down first where asked, and opens the project, active or not, with
+        /// what the host and the TaskDialog print going to output.
         /// </summary>
         private static Document Open(string levelName, bool shutDownFirst, StringWriter output, bool activate = true)
         {
