@@ -35,16 +35,16 @@ namespace TangentImport
             if (val == "矩形")
             {
                 val = Utility.GetValueFromXml(m_xml, "Property//Baseline//Point_1");
-                XYZ pt0 = Utility.GetptFormXml(val, m_doc);
+                XYZ pt0 = Utility.GetPtFromXml(val, m_doc);
 
                 val = Utility.GetValueFromXml(m_xml, "Property//Baseline//Point_2");
-                XYZ pt1 = Utility.GetptFormXml(val, m_doc);
+                XYZ pt1 = Utility.GetPtFromXml(val, m_doc);
 
                 val = Utility.GetValueFromXml(m_xml, "Property//Baseline//Point_3");
-                XYZ pt2 = Utility.GetptFormXml(val, m_doc);
+                XYZ pt2 = Utility.GetPtFromXml(val, m_doc);
 
                 val = Utility.GetValueFromXml(m_xml, "Property//Baseline//Point_4");
-                XYZ pt3 = Utility.GetptFormXml(val, m_doc);
+                XYZ pt3 = Utility.GetPtFromXml(val, m_doc);
 
                 // Width and depth come from the distances between consecutive corners, in the
                 // document's converted unit. For a 400 by 600 rectangle, the sides give 400 and
@@ -62,7 +62,7 @@ namespace TangentImport
             if (val == "圆形")
             {
                 val = Utility.GetValueFromXml(m_xml, "Property//Circle//Center_point");
-                XYZ pt0 = Utility.GetptFormXml(val, m_doc);
+                XYZ pt0 = Utility.GetPtFromXml(val, m_doc);
                 site = pt0;
 
                 val = Utility.GetValueFromXml(m_xml, "Property//Circle//Diameter");

@@ -164,11 +164,11 @@ namespace TangentImport
                 }
                 // Elevation in the file is read in the project's display length unit and converted
                 // to feet.
-                m_level.Elevation = Unit.CovertToAPI(height, m_doc);
+                m_level.Elevation = Unit.ConvertToAPI(height, m_doc);
             }
             else
             {
-                m_level = m_doc.Create.NewLevel(Unit.CovertToAPI(height, m_doc));
+                m_level = m_doc.Create.NewLevel(Unit.ConvertToAPI(height, m_doc));
                 m_level.Name = name;
                 m_doc.Create.NewViewPlan(name, m_level, ViewPlanType.FloorPlan);
             }

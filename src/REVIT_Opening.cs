@@ -74,7 +74,7 @@ namespace TangentImport
             // Center point   中心点
             string val = Utility.GetValueFromXml(m_xml, "Center_point");
             XYZ pt0 = null;
-            pt0 = Utility.GetptFormXml(val, m_doc);
+            pt0 = Utility.GetPtFromXml(val, m_doc);
             // The level elevation is added so that the Z coordinate from the file, relative to the
             // floor, becomes an absolute height.
             XYZ center = new XYZ(pt0.X, pt0.Y, pt0.Z + m_level.Elevation);
@@ -112,10 +112,10 @@ namespace TangentImport
                 // the width on each side of the centre, and its top corner is raised by the
                 // height.
                 XYZ dir = (startpt - endpt).Normalize();
-                double dowidth = Unit.CovertToAPI(width * 0.5, m_doc);
+                double dowidth = Unit.ConvertToAPI(width * 0.5, m_doc);
                 XYZ spt = center + dir * dowidth;
                 XYZ ept = center - dir * dowidth;
-                XYZ tpt = new XYZ(ept.X, ept.Y, ept.Z + Unit.CovertToAPI(height, m_doc));
+                XYZ tpt = new XYZ(ept.X, ept.Y, ept.Z + Unit.ConvertToAPI(height, m_doc));
                 // Failures when cutting an opening are swallowed, so one bad hole does not abort
                 // the whole import.
                 try

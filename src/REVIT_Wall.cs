@@ -26,12 +26,12 @@ namespace TangentImport
             // Start point   起点
             string val = Utility.GetValueFromXml(m_xml, "Baseline//Start_point");
             XYZ pt0 = null;
-            pt0 = Utility.GetptFormXml(val, m_doc);
+            pt0 = Utility.GetPtFromXml(val, m_doc);
             XYZ start = new XYZ(pt0.X, pt0.Y, pt0.Z);
 
             // End point     终点
             val = Utility.GetValueFromXml(m_xml, "Baseline//End_point");
-            pt0 = Utility.GetptFormXml(val, m_doc);
+            pt0 = Utility.GetPtFromXml(val, m_doc);
             XYZ end = new XYZ(pt0.X, pt0.Y, pt0.Z);
 
             // Central_ang   角度
@@ -40,7 +40,7 @@ namespace TangentImport
 
             // Net_height    高度
             val = Utility.GetValueFromXml(m_xml, "Height//Net_height");
-            double height = Unit.CovertToAPI(Convert.ToDouble(val), m_doc);
+            double height = Unit.ConvertToAPI(Convert.ToDouble(val), m_doc);
 
             // Get Wall Type
             val = Utility.GetValueFromXml(m_xml, "Width//Left_width");
@@ -49,7 +49,7 @@ namespace TangentImport
             double rdelta = Convert.ToDouble(val);
 
             // Width         宽度
-            double width = Unit.CovertToAPI(ldelta + rdelta, m_doc);
+            double width = Unit.ConvertToAPI(ldelta + rdelta, m_doc);
             // The type is asked for with the raw total width in file units, while the width
             // variable above holds the same sum in feet.
             WallType type = Utility.NewWallType(m_app, ldelta + rdelta, 0, 0);
@@ -67,7 +67,7 @@ namespace TangentImport
                     // The baseline is shifted by half the width difference. Example: left 200,
                     // right 100 gives a 50 unit offset, so the wall centre matches the drawn
                     // centre.
-                    Line left = Utility.GetOffsetLine(line, Unit.CovertToAPI((ldelta - rdelta) * 0.5, m_doc));
+                    Line left = Utility.GetOffsetLine(line, Unit.ConvertToAPI((ldelta - rdelta) * 0.5, m_doc));
                     wall = m_doc.Create.NewWall(left, type, m_level, height, 0, false, false);
 
                 }

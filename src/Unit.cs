@@ -11,7 +11,7 @@ namespace TangentImport
         /// <summary>
         /// 将以尺为单位的数值转成单位数值
         /// </summary>
-        public static double CovertFromAPI(Document doc, double value)
+        public static double ConvertFromAPI(Document doc, double value)
         {
             // Multiplies a value in feet by the ratio to get display units.
             return value *= ImperialDutRatio(doc);      // @note FOOTRatio
@@ -19,7 +19,7 @@ namespace TangentImport
         /// <summary>
         /// 将单位数值转成以尺为单位的数值
         /// </summary>
-        public static double CovertToAPI(double value, Document doc)
+        public static double ConvertToAPI(double value, Document doc)
         {
             // Divides a value in display units by the ratio to get feet, the unit the Revit API
             // expects.
@@ -27,7 +27,7 @@ namespace TangentImport
         }
         /// <summary>
         /// Returns how many display length units make one foot. Example: with millimetres, 2 feet
-        /// becomes 609.6 by CovertFromAPI, and 3000 mm becomes about 9.84 feet by CovertToAPI.
+        /// becomes 609.6 by ConvertFromAPI, and 3000 mm becomes about 9.84 feet by ConvertToAPI.
         /// </summary>
         private static double ImperialDutRatio(Document doc)
         {

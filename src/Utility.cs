@@ -229,7 +229,7 @@ namespace TangentImport
 
                     CompoundStructure c= wallType.GetCompoundStructure();
                     int iFirstCoreLayerIndex= c.GetFirstCoreLayerIndex();
-                    c.SetLayerWidth(iFirstCoreLayerIndex, Unit.CovertToAPI(dWidth,app.ActiveUIDocument.Document));
+                    c.SetLayerWidth(iFirstCoreLayerIndex, Unit.ConvertToAPI(dWidth,app.ActiveUIDocument.Document));
                     wallType.SetCompoundStructure(c);
 
                 }
@@ -243,8 +243,8 @@ namespace TangentImport
         {
             // Rectangular names are built from the converted depth and width, while the circular
             // name below formats the raw value, so the two name forms use different inputs.
-            string sD = string.Format("{0:f0}",Unit.CovertFromAPI(app.ActiveUIDocument.Document, dD));
-            string sW = string.Format("{0:f0}",Unit.CovertFromAPI(app.ActiveUIDocument.Document, dW));
+            string sD = string.Format("{0:f0}",Unit.ConvertFromAPI(app.ActiveUIDocument.Document, dD));
+            string sW = string.Format("{0:f0}",Unit.ConvertFromAPI(app.ActiveUIDocument.Document, dW));
 
             string sTypeName = "TgCol-" + sD + "x" + sW + "mm";
             string sCol = "TgCol-500x500mm";
@@ -266,7 +266,7 @@ namespace TangentImport
                     FamilySymbol tmp = Template.Duplicate(sTypeName) as FamilySymbol;
                     if(bIsCir)
                     {
-                        SetPara(tmp,"直径",Unit.CovertToAPI(dD, app.ActiveUIDocument.Document));
+                        SetPara(tmp,"直径",Unit.ConvertToAPI(dD, app.ActiveUIDocument.Document));
                     }
                     else
                     {
@@ -344,18 +344,18 @@ namespace TangentImport
                     switch (eOpenType)
                     {
                         case TgOpenType.eOutWindow:
-                            SetPara(familySymbol, "粗略宽度", Unit.CovertToAPI(dL, app.ActiveUIDocument.Document));
-                            SetPara(familySymbol, "高度", Unit.CovertToAPI(dH, app.ActiveUIDocument.Document));;
+                            SetPara(familySymbol, "粗略宽度", Unit.ConvertToAPI(dL, app.ActiveUIDocument.Document));
+                            SetPara(familySymbol, "高度", Unit.ConvertToAPI(dH, app.ActiveUIDocument.Document));;
                             break;
                         case TgOpenType.eDoor:
                         case TgOpenType.eDoorDouble:
                         case TgOpenType.eWindow:
-                            SetPara(familySymbol, "宽度", Unit.CovertToAPI(dL, app.ActiveUIDocument.Document)); 
-                            SetPara(familySymbol, "高度", Unit.CovertToAPI(dH, app.ActiveUIDocument.Document));
+                            SetPara(familySymbol, "宽度", Unit.ConvertToAPI(dL, app.ActiveUIDocument.Document)); 
+                            SetPara(familySymbol, "高度", Unit.ConvertToAPI(dH, app.ActiveUIDocument.Document));
                             break;
                         case TgOpenType.eWindoor:
-                            SetPara(familySymbol, "宽度", Unit.CovertToAPI(dL, app.ActiveUIDocument.Document));
-                            SetPara(familySymbol, "L_门高", Unit.CovertToAPI(dH, app.ActiveUIDocument.Document));
+                            SetPara(familySymbol, "宽度", Unit.ConvertToAPI(dL, app.ActiveUIDocument.Document));
+                            SetPara(familySymbol, "L_门高", Unit.ConvertToAPI(dH, app.ActiveUIDocument.Document));
                             break;
                     }
                 }
@@ -610,7 +610,7 @@ namespace TangentImport
             return true;
         }
 
-        public static XYZ GetptFormXml(string sSrc, Document doc)
+        public static XYZ GetPtFromXml(string sSrc, Document doc)
         {
             string sV = null;
             double x = 0;
@@ -625,7 +625,7 @@ namespace TangentImport
             {
                 //x
                 sV = sSrc.Substring(0, iEnd);
-                x = Unit.CovertToAPI(Convert.ToDouble(sV), doc);
+                x = Unit.ConvertToAPI(Convert.ToDouble(sV), doc);
 
                 //y
                 sSrc = sSrc.Substring(iEnd + 1);
@@ -633,11 +633,11 @@ namespace TangentImport
                 if (iEnd > 0)
                 {
                     sV = sSrc.Substring(0, iEnd);
-                    y = Unit.CovertToAPI(Convert.ToDouble(sV), doc);
+                    y = Unit.ConvertToAPI(Convert.ToDouble(sV), doc);
 
                     //z
                     sSrc = sSrc.Substring(iEnd + 1);
-                    z = Unit.CovertToAPI(Convert.ToDouble(sSrc), doc);
+                    z = Unit.ConvertToAPI(Convert.ToDouble(sSrc), doc);
                 }
             }
 

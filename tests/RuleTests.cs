@@ -29,16 +29,16 @@ namespace TangentImport.Tests
         {
             m_doc.ProjectUnit.get_FormatOptions(UnitType.UT_Length).Units = units;
 
-            Assert.Equal(1, Unit.CovertToAPI(oneFoot, m_doc), 9);
-            Assert.Equal(2 * oneFoot, Unit.CovertFromAPI(m_doc, 2), 9);
+            Assert.Equal(1, Unit.ConvertToAPI(oneFoot, m_doc), 9);
+            Assert.Equal(2 * oneFoot, Unit.ConvertFromAPI(m_doc, 2), 9);
         }
 
         [Fact]
         public void PointsAreReadInTheProjectUnit()
         {
-            Assert.Equal("(10.000, 2.000, 1.000)", Utility.GetptFormXml(" 3048, 609.6 ,304.8 ", m_doc).ToString());
-            Assert.Equal("(3.281, 0.000, 0.000)", Utility.GetptFormXml("1000,2000", m_doc).ToString());
-            Assert.Equal("(0.000, 0.000, 0.000)", Utility.GetptFormXml("5", m_doc).ToString());
+            Assert.Equal("(10.000, 2.000, 1.000)", Utility.GetPtFromXml(" 3048, 609.6 ,304.8 ", m_doc).ToString());
+            Assert.Equal("(3.281, 0.000, 0.000)", Utility.GetPtFromXml("1000,2000", m_doc).ToString());
+            Assert.Equal("(0.000, 0.000, 0.000)", Utility.GetPtFromXml("5", m_doc).ToString());
         }
 
         [Fact]
