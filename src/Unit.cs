@@ -14,7 +14,7 @@ namespace TangentImport
         public static double ConvertFromAPI(Document doc, double value)
         {
             // Multiplies a value in feet by the ratio to get display units.
-            return value *= ImperialDutRatio(doc);      // @note FOOTRatio
+            return value * ImperialDutRatio(doc);
         }
         /// <summary>
         /// 将单位数值转成以尺为单位的数值
@@ -23,7 +23,7 @@ namespace TangentImport
         {
             // Divides a value in display units by the ratio to get feet, the unit the Revit API
             // expects.
-            return value /= ImperialDutRatio(doc);      // @note FOOTRatio
+            return value / ImperialDutRatio(doc);
         }
         /// <summary>
         /// Returns how many display length units make one foot. Example: with millimetres, 2 feet
