@@ -9,7 +9,7 @@ namespace TangentImport
 
     /// <summary>
     /// Base for one parsed element: it holds the XML node and the level, and after drawing, the
-    /// created wall (m_id) or the host wall (m_idhost).
+    /// created wall (m_wall) or the host wall (m_host).
     /// </summary>
     abstract class REVIT_Entity
     {
@@ -28,16 +28,16 @@ namespace TangentImport
             m_doc = app.ActiveUIDocument.Document;
             m_level = level;
             m_xml = node;
-            m_id = null;
-            m_idhost = null;
+            m_wall = null;
+            m_host = null;
         }
         public System.Xml.XmlNode m_xml { get; set; }
         public Level m_level { get; set; }
         /// <summary>
         /// This is set only for openings, just before they are drawn.
         /// </summary>
-        public Wall m_idhost { get; set; }
-        public Wall m_id { get; set; }
+        public Wall m_host { get; set; }
+        public Wall m_wall { get; set; }
         /// <summary>
         /// Hides object.GetType; callers compare the result with TgType values to sort entities.
         /// </summary>

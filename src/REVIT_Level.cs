@@ -139,7 +139,7 @@ namespace TangentImport
             }
             XmlNodeList nodes = m_xmlLevel.ChildNodes;
             string name = Utility.GetValueFromXml(m_xmlLevel, "Floor_Num");
-            double height = Convert.ToDouble(Utility.GetValueFromXml(m_xmlLevel, "Floor_Elevation"));
+            double elevation = Convert.ToDouble(Utility.GetValueFromXml(m_xmlLevel, "Floor_Elevation"));
 
             foreach (XmlNode node in nodes)
             {
@@ -151,7 +151,7 @@ namespace TangentImport
                 }
                 if (node.Name == "Floor_Elevation")
                 {
-                    height = Convert.ToDouble(node.InnerText);
+                    elevation = Convert.ToDouble(node.InnerText);
                 }
             }
             // An existing level is renamed and moved to the file's elevation. Otherwise a new
@@ -164,11 +164,11 @@ namespace TangentImport
                 }
                 // Elevation in the file is read in the project's display length unit and converted
                 // to feet.
-                m_level.Elevation = Unit.ConvertToAPI(height, m_doc);
+                m_level.Elevation = Unit.ConvertToAPI(elevation, m_doc);
             }
             else
             {
-                m_level = m_doc.Create.NewLevel(Unit.ConvertToAPI(height, m_doc));
+                m_level = m_doc.Create.NewLevel(Unit.ConvertToAPI(elevation, m_doc));
                 m_level.Name = name;
                 m_doc.Create.NewViewPlan(name, m_level, ViewPlanType.FloorPlan);
             }
@@ -192,10 +192,10 @@ namespace TangentImport
                 entity.Draw();
                 // Only walls that were actually created are indexed by their Object_ID. A repeated
                 // Object_ID makes Dictionary.Add throw.
-                if (entity.m_id != null)
+                if (entity.m_wall != null)
                 {
                     key = Utility.GetValueFromXml(entity.m_xml, "Object_ID");
-                    obj_wall.Add(key, entity.m_id);
+                    obj_wall.Add(key, entity.m_wall);
                 }
             }
 
@@ -216,7 +216,7 @@ namespace TangentImport
                     obj_wall.TryGetValue(key, out host);
                     if (host != null)
                     {
-                        entity.m_idhost = host;
+                        entity.m_host = host;
                         entity.Draw();
                     }
                 }

@@ -105,7 +105,7 @@ namespace TangentImport
             if (val == "墙洞")    // 墙洞
             {
                 // 设置洞口
-                Wall host = m_idhost;
+                Wall host = m_host;
                 XYZ startpt = Utility.GetWallStart(host);
                 XYZ endpt = Utility.GetWallEnd(host);
                 // The direction runs from the wall end to the wall start. The opening spans half
@@ -135,7 +135,7 @@ namespace TangentImport
             {
                 // Create Instance
                 FamilyInstance inst = m_doc.Create.NewFamilyInstance(
-                      center, type, m_idhost, m_level, StructuralType.NonStructural);
+                      center, type, m_host, m_level, StructuralType.NonStructural);
                 if (flip)
                 {
                     inst.flipFacing();

@@ -67,13 +67,13 @@ namespace TangentImport
                     // The baseline is shifted by half the width difference. Example: left 200,
                     // right 100 gives a 50 unit offset, so the wall centre matches the drawn
                     // centre.
-                    Line left = Utility.GetOffsetLine(line, Unit.ConvertToAPI((ldelta - rdelta) * 0.5, m_doc));
-                    wall = m_doc.Create.NewWall(left, type, m_level, height, 0, false, false);
+                    Line baseline = Utility.GetOffsetLine(line, Unit.ConvertToAPI((ldelta - rdelta) * 0.5, m_doc));
+                    wall = m_doc.Create.NewWall(baseline, type, m_level, height, 0, false, false);
 
                 }
                 // Stays null if no wall type could be made, and then the wall is not indexed as a
                 // host.
-                m_id =  wall;
+                m_wall = wall;
             }
         }
 

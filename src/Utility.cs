@@ -53,12 +53,12 @@ namespace TangentImport
                 // Entity collections are matched to floors by their Collection_Index text, so a
                 // floor whose index matches no collection adds nothing, and a duplicated index
                 // adds one REVIT_Level per matching collection.
-                XmlNodeList allNodeList = root.SelectNodes("//Tangent_obj_data//Entity_Collection");
-                XmlNodeList floorNode = root.SelectNodes("//Tangent_obj_data//Floor_Table//Floor//Entities_Index");
+                XmlNodeList collectionNodes = root.SelectNodes("//Tangent_obj_data//Entity_Collection");
+                XmlNodeList indexNodes = root.SelectNodes("//Tangent_obj_data//Floor_Table//Floor//Entities_Index");
 
                 // With no floor table the whole document root is treated as one floor on the first
                 // level found, and nothing is added when the project has no levels.
-                if (floorNode.Count < 1)
+                if (indexNodes.Count < 1)
                 {
                     if(levels.Count>0)
                     {
@@ -67,26 +67,26 @@ namespace TangentImport
                 }
                 else
                 {
-                    foreach (XmlNode FloorNode in floorNode)
+                    foreach (XmlNode indexNode in indexNodes)
                     {
                         // This conversion throws on a non-numeric index even though the match
                         // below compares the trimmed text instead.
-                        int iFindValue = Convert.ToInt32(FloorNode.InnerText);
-                        foreach (XmlNode item in allNodeList)
+                        int iFindValue = Convert.ToInt32(indexNode.InnerText);
+                        foreach (XmlNode item in collectionNodes)
                         {
-                            if (GetValueFromXml(item, "Collection_Index").Trim() == FloorNode.InnerText.Trim())
+                            if (GetValueFromXml(item, "Collection_Index").Trim() == indexNode.InnerText.Trim())
                             {
                                 if (levels.Count > 0)
                                 {
                                     // Levels are consumed in collector order, one per matched
                                     // collection, so floors beyond the level count get a null
                                     // level.
-                                    floors.Add(new REVIT_Level(app, FloorNode.ParentNode, item, levels[0]));
+                                    floors.Add(new REVIT_Level(app, indexNode.ParentNode, item, levels[0]));
                                     levels.RemoveAt(0);
                                 }
                                 else
                                 {
-                                    floors.Add(new REVIT_Level(app, FloorNode.ParentNode, item, null));
+                                    floors.Add(new REVIT_Level(app, indexNode.ParentNode, item, null));
                                 }
                                    
                             }
@@ -144,14 +144,14 @@ namespace TangentImport
 
         public static Element SelectElement(UIApplication app)
         {
-            Selection roomsSelection = app.ActiveUIDocument.Selection;
-            roomsSelection.StatusbarTip = "Please select an element";
+            Selection selection = app.ActiveUIDocument.Selection;
+            selection.StatusbarTip = "Please select an element";
             // The picked reference is not kept; the result is read back from the selection's
             // element set, and null is returned when that set is empty.
-            roomsSelection.PickOne();
+            selection.PickOne();
 
             Element ret = null;
-            foreach (Element element in roomsSelection.Elements)
+            foreach (Element element in selection.Elements)
             {
                 ret = element;
                 break;
@@ -163,12 +163,12 @@ namespace TangentImport
 
         public static Wall SelectWall(UIApplication app)
         {
-            Selection roomsSelection = app.ActiveUIDocument.Selection;
-            roomsSelection.StatusbarTip = "Please select an wall";
-            roomsSelection.PickOne();
+            Selection selection = app.ActiveUIDocument.Selection;
+            selection.StatusbarTip = "Please select an wall";
+            selection.PickOne();
 
             Element ret = null;
-            foreach (Element element in roomsSelection.Elements)
+            foreach (Element element in selection.Elements)
             {
                 // Non-wall elements in the selection are skipped, so the result is null when no
                 // wall is selected.
@@ -387,12 +387,12 @@ namespace TangentImport
         public static FamilySymbol GetColumnType(UIApplication app, string sTypeName)
         {
             FilteredElementCollector collector = new FilteredElementCollector(app.ActiveUIDocument.Document);
-            ICollection<Element> floorTypes = collector
+            ICollection<Element> columnTypes = collector
                  .OfClass(typeof(FamilySymbol))
                  .OfCategory(BuiltInCategory.OST_Columns)
                  .ToElements();
             FamilySymbol columnType = null;
-            foreach (Element e in floorTypes)
+            foreach (Element e in columnTypes)
             {
                 FamilySymbol fs = e as FamilySymbol;
                 // The last match wins when several column types share the name.
