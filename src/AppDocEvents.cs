@@ -97,11 +97,11 @@ namespace TangentImport
 
 
             RegistryKey LM = Registry.LocalMachine;
-            RegistryKey aa = LM.OpenSubKey("SOFTWARE\\Tangent\\TArch\\9.0");
+            RegistryKey tarchKey = LM.OpenSubKey("SOFTWARE\\Tangent\\TArch\\9.0");
             // The export path comes from the drafting tool's install folder in the registry; a
             // missing key or value throws before any change is made.
-            sFileName = aa.GetValue("Location").ToString() + "\\sys\\revit.xml";
-            aa.Close();
+            sFileName = tarchKey.GetValue("Location").ToString() + "\\sys\\revit.xml";
+            tarchKey.Close();
             TaskDialog.Show("haha", sFileName);
 
 

@@ -112,9 +112,9 @@ namespace TangentImport
                 // the width on each side of the centre, and its top corner is raised by the
                 // height.
                 XYZ dir = (startpt - endpt).Normalize();
-                double dowidth = Unit.ConvertToAPI(width * 0.5, m_doc);
-                XYZ spt = center + dir * dowidth;
-                XYZ ept = center - dir * dowidth;
+                double halfWidth = Unit.ConvertToAPI(width * 0.5, m_doc);
+                XYZ spt = center + dir * halfWidth;
+                XYZ ept = center - dir * halfWidth;
                 XYZ tpt = new XYZ(ept.X, ept.Y, ept.Z + Unit.ConvertToAPI(height, m_doc));
                 // Failures when cutting an opening are swallowed, so one bad hole does not abort
                 // the whole import.

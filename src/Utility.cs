@@ -501,11 +501,11 @@ namespace TangentImport
             double x = -vec.Y;
             double y = vec.X;
             double length = Math.Sqrt(x * x + y * y);
-            double unitletft = distance/ length;
+            double scale = distance/ length;
 
-            XYZ _X = new XYZ(x * unitletft, y * unitletft, 0);
-            XYZ st = inLine.get_EndPoint(0) +_X;
-            XYZ et = inLine.get_EndPoint(1) +_X;
+            XYZ offset = new XYZ(x * scale, y * scale, 0);
+            XYZ st = inLine.get_EndPoint(0) + offset;
+            XYZ et = inLine.get_EndPoint(1) + offset;
             Line line = Line.CreateBound(st, et);
 
             return line;
@@ -684,26 +684,26 @@ namespace TangentImport
             // Chord half-length 5 with a 90° angle gives radius about 7.07 and centre distance 5
             // from the midpoint.
             double fR = Math.Abs(fLen / Math.Sin(dAngle * 0.5));
-            double fPreSssLen = Math.Abs(fLen / Math.Tan(dAngle * 0.5));
-            XYZ pt2 = ptMid - left * fPreSssLen;
-            XYZ pt3 = pt2 + left * fR;
+            double fCenterDist = Math.Abs(fLen / Math.Tan(dAngle * 0.5));
+            XYZ ptCenter = ptMid - left * fCenterDist;
+            XYZ ptOnArc = ptCenter + left * fR;
 
-            double dist2 = pt2.DistanceTo(ptS);
+            double dist = ptCenter.DistanceTo(ptS);
 
-            double m = dist2 - fR;
+            double m = dist - fR;
 
             // When the trial centre is farther than the radius from the start, the centre is
             // mirrored and the end points are swapped, so the arc's direction follows this test.
             if (m > 0.1)
             {
-                pt2 = ptMid + left * fPreSssLen;
-                pt3 = pt2 - left * fR;
+                ptCenter = ptMid + left * fCenterDist;
+                ptOnArc = ptCenter - left * fR;
 
-                return app.Application.Create.NewArc(ptE, ptS, pt3);
+                return app.Application.Create.NewArc(ptE, ptS, ptOnArc);
 
             }
 
-            return app.Application.Create.NewArc(ptS, ptE, pt3);
+            return app.Application.Create.NewArc(ptS, ptE, ptOnArc);
         }
 
         public static SketchPlane NewSketchPlanePassLine(Line aline, UIApplication app)
