@@ -70,7 +70,6 @@ namespace TangentImport
             FilteredElementCollector collector = new FilteredElementCollector(rvtDoc);
             collector.OfClass(typeof(Level));
             //遍历所有的Level
-            List<Level> levels = new List<Level>();
             bool bTemplate = false;
             foreach (Element e1 in collector)
             {
@@ -87,20 +86,15 @@ namespace TangentImport
             //判断一个Level是否为模版文件
             // The import reads and writes the active document, so it runs only when the opened
             // document is the active one.
-            if(bTemplate == true && app.ActiveUIDocument != null && app.ActiveUIDocument.Document.Equals(rvtDoc))
+            if(bTemplate && app.ActiveUIDocument != null && app.ActiveUIDocument.Document.Equals(rvtDoc))
             {
-
-
-            string sFileName;
-
-
 
 
             RegistryKey LM = Registry.LocalMachine;
             RegistryKey tarchKey = LM.OpenSubKey("SOFTWARE\\Tangent\\TArch\\9.0");
             // The export path comes from the drafting tool's install folder in the registry; a
             // missing key or value throws before any change is made.
-            sFileName = tarchKey.GetValue("Location").ToString() + "\\sys\\revit.xml";
+            string sFileName = tarchKey.GetValue("Location").ToString() + "\\sys\\revit.xml";
             tarchKey.Close();
             TaskDialog.Show("haha", sFileName);
 

@@ -24,7 +24,6 @@ namespace TangentImport
 
         public override void Draw()
         {
-            Autodesk.Revit.Creation.Application app = m_app.Application.Create;
             // Site Point    坐标
             string val = Utility.GetValueFromXml(m_xml, "Property");
 

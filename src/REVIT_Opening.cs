@@ -73,8 +73,7 @@ namespace TangentImport
         {
             // Center point   中心点
             string val = Utility.GetValueFromXml(m_xml, "Center_point");
-            XYZ pt0 = null;
-            pt0 = Utility.GetPtFromXml(val, m_doc);
+            XYZ pt0 = Utility.GetPtFromXml(val, m_doc);
             // The level elevation is added so that the Z coordinate from the file, relative to the
             // floor, becomes an absolute height.
             XYZ center = new XYZ(pt0.X, pt0.Y, pt0.Z + m_level.Elevation);

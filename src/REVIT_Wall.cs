@@ -25,14 +25,11 @@ namespace TangentImport
         {
             // Start point   起点
             string val = Utility.GetValueFromXml(m_xml, "Baseline//Start_point");
-            XYZ pt0 = null;
-            pt0 = Utility.GetPtFromXml(val, m_doc);
-            XYZ start = new XYZ(pt0.X, pt0.Y, pt0.Z);
+            XYZ start = Utility.GetPtFromXml(val, m_doc);
 
             // End point     终点
             val = Utility.GetValueFromXml(m_xml, "Baseline//End_point");
-            pt0 = Utility.GetPtFromXml(val, m_doc);
-            XYZ end = new XYZ(pt0.X, pt0.Y, pt0.Z);
+            XYZ end = Utility.GetPtFromXml(val, m_doc);
 
             // Central_ang   角度
             val = Utility.GetValueFromXml(m_xml, "Baseline//Central_ang");

@@ -20,9 +20,6 @@ namespace TangentImport
         {
             UIApplication uiApp = cmdData.Application;
             Document rvtDoc = cmdData.Application.ActiveUIDocument.Document;
-            Autodesk.Revit.Creation.Application rvtApp = cmdData.Application.Application.Create;
-            Autodesk.Revit.ApplicationServices.Application app = cmdData.Application.Application;
-            Autodesk.Revit.Creation.Document doc = cmdData.Application.ActiveUIDocument.Document.Create;
 
             // File open dialog
             Result res = Result.Succeeded;

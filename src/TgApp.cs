@@ -55,11 +55,10 @@ namespace TangentImport
             RibbonItem ribitem = panel.AddItem(pbds);
             PulldownButton pd1 = ribitem as PulldownButton;
 
-            string fullname = ExecutingAssemblyPath;
             // Cuts the last 17 characters off the assembly path to get its folder, which then
             // holds tangent.png. This works only if the file name is exactly 17 characters long.
-            int folderLength = fullname.Length - 17;
-            string path = fullname.Substring(0, folderLength);
+            int folderLength = ExecutingAssemblyPath.Length - 17;
+            string path = ExecutingAssemblyPath.Substring(0, folderLength);
             pd1.AddPushButton(new PushButtonData("指定导入", "选择Xml文件导入天正实体",
                 ExecutingAssemblyPath, "TangentImport.TangentImportCommad"));
             pd1.LargeImage = new BitmapImage(new Uri(Path.Combine(path, "tangent.png"), UriKind.Absolute));

@@ -263,19 +263,18 @@ namespace TangentImport
                 FamilySymbol Template = FindFamilySymbol(app, sCol);
                 if (null != Template)
                 {
-                    FamilySymbol tmp = Template.Duplicate(sTypeName) as FamilySymbol;
+                    familySymbol = Template.Duplicate(sTypeName) as FamilySymbol;
                     if(bIsCir)
                     {
-                        SetPara(tmp,"直径",Unit.ConvertToAPI(dD, app.ActiveUIDocument.Document));
+                        SetPara(familySymbol,"直径",Unit.ConvertToAPI(dD, app.ActiveUIDocument.Document));
                     }
                     else
                     {
                         // Depth and width are set without unit conversion, unlike the diameter
                         // branch.
-                        SetPara(tmp, "深度", dD);
-                        SetPara(tmp, "宽度", dW);
+                        SetPara(familySymbol, "深度", dD);
+                        SetPara(familySymbol, "宽度", dW);
                     }
-                    familySymbol = tmp;
                 }
             }
             return familySymbol;
@@ -345,7 +344,7 @@ namespace TangentImport
                     {
                         case TgOpenType.eOutWindow:
                             SetPara(familySymbol, "粗略宽度", Unit.ConvertToAPI(dL, app.ActiveUIDocument.Document));
-                            SetPara(familySymbol, "高度", Unit.ConvertToAPI(dH, app.ActiveUIDocument.Document));;
+                            SetPara(familySymbol, "高度", Unit.ConvertToAPI(dH, app.ActiveUIDocument.Document));
                             break;
                         case TgOpenType.eDoor:
                         case TgOpenType.eDoorDouble:
@@ -426,8 +425,7 @@ namespace TangentImport
             int iFamilyId= null == familyParam ? -1 : familyParam.AsElementId().IntegerValue;
             String sFamilyName = null;
 
-            String elementName=null;
-            elementName = element.Name;
+            String elementName = element.Name;
 
             Parameter fName = element.get_Parameter(BuiltInParameter.ELEM_FAMILY_AND_TYPE_PARAM);
             if (null != fName)
@@ -519,8 +517,7 @@ namespace TangentImport
             XmlNode node = sXml.SelectSingleNode(sPath).FirstChild;
             if (null != node)
             {
-                retValue = node.Value;
-                retValue = retValue.Trim();
+                retValue = node.Value.Trim();
             }
             return retValue;
         }
@@ -653,10 +650,9 @@ namespace TangentImport
             //下面的方法是生成直线
             Line geomLine = app.Application.Create.NewLine(ptA, ptB, true);//true绑定直线，false不绑定
 
-            XYZ norm = ptA.CrossProduct(ptB);
             // The normal is always Z, so the curve lies in a horizontal plane through ptB, and ptA
             // and ptB need the same height.
-            norm = XYZ.BasisZ;
+            XYZ norm = XYZ.BasisZ;
 
             Plane geomPlane = app.Application.Create.NewPlane(norm, ptB);
             // FamilyCreate is used, so this targets a family document.
@@ -738,7 +734,6 @@ namespace TangentImport
             int iNo = sBlkNum.IndexOf("0");
             if (iNo == -1)
                 return false;
-            string sType = sBlkNum.Substring(iNo);
             // Eight characters are read from the first "0", so a shorter remainder throws, and any
             // code in the list counts as a double door.
             int iType = Convert.ToInt32(sBlkNum.Substring(iNo, 8));
