@@ -294,7 +294,7 @@ namespace TangentImport
             int way= 0;
             // Only walls whose direction points into the negative X half-plane return 1; exactly
             // ±90° returns 0.
-            if (angle > dPi * 0.5 && angle < dPi * 1.5)
+            if (angle > Math.PI * 0.5 && angle < Math.PI * 1.5)
                 way = 1;
             return way;
         }
@@ -737,18 +737,16 @@ namespace TangentImport
             // Eight characters are read from the first "0", so a shorter remainder throws, and any
             // code in the list counts as a double door.
             int iType = Convert.ToInt32(sBlkNum.Substring(iNo, 8));
-            int[] iArr = new int[16] { 2, 4, 11, 12, 13, 15, 18, 21, 39, 116, 120, 141, 142, 144, 145, 231 };
-            for (int i = 0; i < 16; i++)
+            int[] doubleDoorCodes = new int[] { 2, 4, 11, 12, 13, 15, 18, 21, 39, 116, 120, 141, 142, 144, 145, 231 };
+            for (int i = 0; i < doubleDoorCodes.Length; i++)
             {
-                if (iType == iArr[i])
+                if (iType == doubleDoorCodes[i])
                 {
                     return true;
                 }
             }
             return false;
         }
-
-        private static double dPi = 3.1415926535;
 
 
     }
