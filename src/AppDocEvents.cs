@@ -65,7 +65,6 @@ namespace TangentImport
             UIApplication app = new UIApplication(application);
 
             Autodesk.Revit.DB.Document rvtDoc = e.Document;
-            Autodesk.Revit.Creation.Document creDoc = e.Document.Create;
 
             FilteredElementCollector collector = new FilteredElementCollector(rvtDoc);
             collector.OfClass(typeof(Level));
