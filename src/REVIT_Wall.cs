@@ -46,9 +46,7 @@ namespace TangentImport
             double rdelta = Convert.ToDouble(val);
 
             // Width         宽度
-            double width = Unit.ConvertToAPI(ldelta + rdelta, m_doc);
-            // The type is asked for with the raw total width in file units, while the width
-            // variable above holds the same sum in feet.
+            // The type is asked for with the raw total width in file units.
             WallType type = Utility.NewWallType(m_app, ldelta + rdelta, 0, 0);
             if (type != null)
             {
